@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Must be added to a GameObject; Unity creates MonoBehaviours, never via new.
+/// </summary>
+public class GoogleAnalyticsTracker : MonoBehaviour
+{
+    public GM _GM;
+
+	// Use this for initialization	
+	void Start ()
+	{
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
