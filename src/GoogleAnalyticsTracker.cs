@@ -16,4 +16,12 @@ public class GoogleAnalyticsTracker : MonoBehaviour
 	void Update () {
 	
 	}
+
+	/// <summary>
+	/// No analytics service is reachable from here, so the event is logged.
+	/// </summary>
+	public void LogEvent(string category, string action, string label, long value)
+	{
+		Debug.Log("Analytics: " + category + "/" + action + "/" + label + " = " + value);
+	}
 }
