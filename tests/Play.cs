@@ -8,6 +8,8 @@ public static class Play
 {
 	public static void Start(params string[] save)
 	{
+		UM_GameServiceManager.Instance = new UM_GameServiceManager();
+		UM_InAppPurchaseManager.Client.IsConnected = false;
 		PlayerPrefs.DeleteAll();
 		foreach (string line in save)
 		{
