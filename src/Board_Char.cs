@@ -39,6 +39,7 @@ public class Board_Char : MonoBehaviour
 
 	private void OnEnable()
 	{
+		_consChk = false;
 		this.BoardUpdate();
 	}
 
@@ -277,8 +278,9 @@ public class Board_Char : MonoBehaviour
 
 	/// <summary>
 	/// Adds up the prices of up to 10 levels, re-reading charCost after each CharCostCalcul call.
-	/// It stops at the first level the running total can't cover and charges the sum once at the
-	/// end. For example, with 100 gold and prices 30, 40, 50, it buys 2 levels for 70.
+	/// It stops at the first level the running total can't cover, or at the row's cap, and charges
+	/// the sum once at the end. For example, with 100 gold and prices 30, 40, 50, it buys 2 levels
+	/// for 70.
 	/// </summary>
 	public void Buy10()
 	{
@@ -288,7 +290,7 @@ public class Board_Char : MonoBehaviour
 		for (int i = 0; i < 10; i++)
 		{
 			bigNumber += _GM.charCost[_cID - 1];
-			if (bigNumber <= goldCurrent)
+			if (bigNumber <= goldCurrent && _Menu_Char.menuLevList[_cID - 1] < _GM.charLevLim[_cID - 1])
 			{
 				_GM.CharCostCalcul();
 				_Menu_Char.menuLevList[_cID - 1]++;
@@ -297,7 +299,7 @@ public class Board_Char : MonoBehaviour
 			}
 			else
 			{
-				// Takes back the unaffordable level's price so only bought levels are charged.
+				// Takes back the price of the level not bought so only bought levels are charged.
 				bigNumber -= _GM.charCost[_cID - 1];
 				break;
 			}
@@ -323,7 +325,7 @@ public class Board_Char : MonoBehaviour
 		for (int i = 0; i < 100; i++)
 		{
 			bigNumber += _GM.charCost[_cID - 1];
-			if (bigNumber <= goldCurrent)
+			if (bigNumber <= goldCurrent && _Menu_Char.menuLevList[_cID - 1] < _GM.charLevLim[_cID - 1])
 			{
 				_GM.CharCostCalcul();
 				_Menu_Char.menuLevList[_cID - 1]++;

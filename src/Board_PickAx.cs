@@ -164,7 +164,7 @@ public class Board_PickAx : MonoBehaviour
 	public void BuyActive()
 	{
 		_GM.BtnSound();
-		if (_GM.userPickAx[_userItemID] == 0)
+		if (_GM.userPickAx[_userItemID] == 0 && GameData.goldCurrent >= _btnCost00)
 		{
 			GameData.CostGold(_btnCost00);
 			_GM.userPickAx[_userItemID] = 1;

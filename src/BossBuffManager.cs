@@ -55,9 +55,9 @@ public class BossBuffManager : MonoBehaviour {
 		_bossBuffLv = GameData.bossBuffLv;
 
 		// Past the end of the table, thresholds grow linearly. Example: a length-10 table ending
-		// at 500, with trueBossTierMaxData 100, gives level 12 a threshold of 500 + 100*2 = 700.
+		// at 500, with trueBossTierMaxData 100, gives level 12 a threshold of 500 + 100*3 = 800.
 		if (_bossBuffLv >= _GM.truebossTierData.Length) {
-			_tierData = _GM.truebossTierData [_GM.truebossTierData.Length - 1] + _GM.trueBossTierMaxData * (_bossBuffLv - _GM.truebossTierData.Length);
+			_tierData = _GM.truebossTierData [_GM.truebossTierData.Length - 1] + _GM.trueBossTierMaxData * (_bossBuffLv - _GM.truebossTierData.Length + 1);
 		} else {
 			_tierData = _GM.truebossTierData [_bossBuffLv];
 		}

@@ -29,8 +29,8 @@ public class BossBuffTests
 	[Fact]
 	public void ThresholdPastTheTableGrowsByTheMaxStep()
 	{
-		Play.Start("bossBuffLv=12", "trueBossKillCnt=700");
-		Assert.Equal(550 + 100 * 2, Board._tierData);
+		Play.Start("bossBuffLv=10", "trueBossKillCnt=550");
+		Assert.Equal(550 + 100, Board._tierData);
 		Assert.False(Board._bossBuffBtn.isEnabled);
 	}
 }

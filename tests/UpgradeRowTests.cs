@@ -19,6 +19,10 @@ public class UpgradeRowTests
 		Scene.Get<Board_Char>("Char1").Buy10();
 		Assert.Equal(2, Play.Levels[0]);
 		Assert.Equal(30, Play.Gold);
+		Play.Start("goldCurrent=1000000", "menuLevList=995,0,0,1,0,0,0,0,0");
+		Scene.Get<Board_Char>("Char1").Buy10();
+		Assert.Equal(1000, Play.Levels[0]);
+		Assert.Equal(1000000 - 50000, Play.Gold);
 	}
 
 	[Fact]
