@@ -37,7 +37,7 @@ public class Board_PickAx : MonoBehaviour
 
 	private void Start()
 	{
-		StartCoroutine(LC2());
+		StartCoroutine(BoardUpdate());
 	}
 
 	private void Update()
@@ -81,10 +81,10 @@ public class Board_PickAx : MonoBehaviour
 
 	private void OnEnable()
 	{
-		StartCoroutine(LC2());
+		StartCoroutine(BoardUpdate());
 	}
 
-	private IEnumerator LC2()
+	private IEnumerator BoardUpdate()
 	{
 		_name.text = _GM._LngScr.LocalTextDataList(202 + _listID);
 		_usedText.text = _GM._LngScr.LocalTextDataList(615);
@@ -184,7 +184,7 @@ public class Board_PickAx : MonoBehaviour
 		// StartCoroutine needs an active object. While inactive, OnEnable reloads the row instead.
 		if (base.gameObject.activeInHierarchy)
 		{
-			StartCoroutine(LC2());
+			StartCoroutine(BoardUpdate());
 		}
 		_GM.UIRefresh();
 	}
