@@ -104,8 +104,7 @@ public class Board_Char : MonoBehaviour
 		{
 			return;
 		}
-		// charLevLim[0] is row 1's own cap, because _cID - 1 is 0 here.
-		if (_Menu_Char.menuLevList[_cID - 1] < _GM.charLevLim[0])
+		if (_Menu_Char.menuLevList[_cID - 1] < _GM.charLevLim[_cID - 1])
 		{
 			// The 10x button needs level 5 or more and more than two taps inside the 2-second tap
 			// window. It hides once _btnTime, re-armed to 2 s by every tap, runs out.
@@ -155,7 +154,7 @@ public class Board_Char : MonoBehaviour
 		_levText.text = " Lv. " + _Menu_Char.menuLevList[_cID - 1].ToString("N0");
 		_btnText.text = _GM._LngScr.LocalTextDataList(3);
 		_worth.text = _GM.charCost[_cID - 1].ToString();
-		int num = _Menu_Char.menuLevList[_cID - 1];
+		int level = _Menu_Char.menuLevList[_cID - 1];
 		switch (_cID)
 		{
 		case 1:
@@ -171,24 +170,24 @@ public class Board_Char : MonoBehaviour
 			_conText.text = _cCONTENT + " : " + _GM.userStorage.ToString("N0");
 			break;
 		case 9:
-			// Below the cap this reads subStorageCap[num + 1], so that array needs one entry past
+			// Below the cap this reads subStorageCap[level + 1], so that array needs one entry past
 			// every level below the cap. For example, level 3 uses the icon "SubStorage_03".
-			if (num < _GM.charLevLim[_cID - 1])
+			if (level < _GM.charLevLim[_cID - 1])
 			{
-				if (num == 0)
+				if (level == 0)
 				{
 					_icon.spriteName = "SubStorage_01";
 				}
 				else
 				{
-					_icon.spriteName = "SubStorage_0" + num;
+					_icon.spriteName = "SubStorage_0" + level;
 				}
-				_conText.text = _cCONTENT + "\n: +" + _GM.subStorageCap[num].ToString("N0") + "\n-> +" + _GM.subStorageCap[num + 1].ToString("N0");
+				_conText.text = _cCONTENT + "\n: +" + _GM.subStorageCap[level].ToString("N0") + "\n-> +" + _GM.subStorageCap[level + 1].ToString("N0");
 			}
 			else
 			{
-				_icon.spriteName = "SubStorage_0" + num;
-				_conText.text = _cCONTENT + "\n: +" + _GM.subStorageCap[num].ToString("N0");
+				_icon.spriteName = "SubStorage_0" + level;
+				_conText.text = _cCONTENT + "\n: +" + _GM.subStorageCap[level].ToString("N0");
 			}
 			break;
 		default:
@@ -284,13 +283,13 @@ public class Board_Char : MonoBehaviour
 	/// </summary>
 	public void Buy10()
 	{
-		BigNumber bigNumber = 0;
+		BigNumber totalCost = 0;
 		BigNumber goldCurrent = GameData.goldCurrent;
-		int num = 0;
+		int bought = 0;
 		for (int i = 0; i < 10; i++)
 		{
-			bigNumber += _GM.charCost[_cID - 1];
-			if (bigNumber <= goldCurrent && _Menu_Char.menuLevList[_cID - 1] < _GM.charLevLim[_cID - 1])
+			totalCost += _GM.charCost[_cID - 1];
+			if (totalCost <= goldCurrent && _Menu_Char.menuLevList[_cID - 1] < _GM.charLevLim[_cID - 1])
 			{
 				_GM.CharCostCalcul();
 				_Menu_Char.menuLevList[_cID - 1]++;
@@ -300,57 +299,57 @@ public class Board_Char : MonoBehaviour
 			else
 			{
 				// Takes back the price of the level not bought so only bought levels are charged.
-				bigNumber -= _GM.charCost[_cID - 1];
+				totalCost -= _GM.charCost[_cID - 1];
 				break;
 			}
-			num++;
+			bought++;
 		}
-		if (num == 0)
+		if (bought == 0)
 		{
-			bigNumber = 0;
+			totalCost = 0;
 		}
-		GameData.CostGold(bigNumber);
+		GameData.CostGold(totalCost);
 		_GM.UIRefresh();
 		_GM.SendMessage("CharRefresh");
 		BoardUpdate();
-		Debug.Log(num);
-		Debug.Log(bigNumber.ToString());
+		Debug.Log(bought);
+		Debug.Log(totalCost.ToString());
 	}
 
 	public void Buy100()
 	{
-		BigNumber bigNumber = 0;
+		BigNumber totalCost = 0;
 		BigNumber goldCurrent = GameData.goldCurrent;
-		int num = 0;
+		int bought = 0;
 		for (int i = 0; i < 100; i++)
 		{
-			bigNumber += _GM.charCost[_cID - 1];
-			if (bigNumber <= goldCurrent && _Menu_Char.menuLevList[_cID - 1] < _GM.charLevLim[_cID - 1])
+			totalCost += _GM.charCost[_cID - 1];
+			if (totalCost <= goldCurrent && _Menu_Char.menuLevList[_cID - 1] < _GM.charLevLim[_cID - 1])
 			{
 				_GM.CharCostCalcul();
 				_Menu_Char.menuLevList[_cID - 1]++;
 			}
 			else
 			{
-				bigNumber -= _GM.charCost[_cID - 1];
+				totalCost -= _GM.charCost[_cID - 1];
 				break;
 			}
-			num++;
+			bought++;
 		}
-		if (num == 0)
+		if (bought == 0)
 		{
-			bigNumber = 0;
+			totalCost = 0;
 		}
-		GameData.CostGold(bigNumber);
+		GameData.CostGold(totalCost);
 		// Counters are added once by the number bought. Buy10 adds them per level, with the same
 		// net result.
-		_GM.questPrs[0] += num;
-		_GM.archiveData[3] += num;
+		_GM.questPrs[0] += bought;
+		_GM.archiveData[3] += bought;
 		_GM.UIRefresh();
 		_GM.SendMessage("CharRefresh");
 		BoardUpdate();
-		Debug.Log(num);
-		Debug.Log(bigNumber.ToString());
+		Debug.Log(bought);
+		Debug.Log(totalCost.ToString());
 	}
 
 	/// <summary>
