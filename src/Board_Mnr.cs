@@ -39,7 +39,7 @@ public class Board_Mnr : MonoBehaviour
 		_conText.text = _ea + ((BigNumber)_Minerals.userMineral[_4ID - 1]).ToString();
 		// Recomputed every frame as count × Worth; SellActive pays this cached value. For example,
 		// 12 units at Worth 5 pay 60.
-		_btnCost = (BigNumber)(_Minerals.userMineral[_4ID - 1] * _Minerals.MineralList[_4ID - 1].Worth);
+		_btnCost = _Minerals.userMineral[_4ID - 1] * _Minerals.MineralList[_4ID - 1].Worth;
 		_worth.text = _btnCost.ToString();
 		// Negative counts are reset to 0 after the labels have been drawn.
 		if (_Minerals.userMineral[_4ID - 1] < 0)

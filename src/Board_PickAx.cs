@@ -91,7 +91,7 @@ public class Board_PickAx : MonoBehaviour
 		_conText.text = _GM._LngScr.LocalTextDataList(616) + " : " + _GM.pickAxStatList[_userItemID] + "/" + _GM._LngScr.LocalTextDataList(12);
 		// _needMnr[0..12] follows the mineral order of userMineral. Sprite names are that index +
 		// 1.
-		_btnCost00 = (BigNumber)_IM.Item_CraftList[_listID].WORTH_SELL;
+		_btnCost00 = _IM.Item_CraftList[_listID].WORTH_SELL;
 		_needMnr[0] = _IM.Item_CraftList[_listID].STONE;
 		_needMnr[1] = _IM.Item_CraftList[_listID].BRONZE;
 		_needMnr[2] = _IM.Item_CraftList[_listID].IRON;

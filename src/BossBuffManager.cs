@@ -43,9 +43,9 @@ public class BossBuffManager : MonoBehaviour {
 		float temPrs = 0;
 		int temTier = _GM.TrueBossTier ();
 		if (temTier == 1) {
-			temPrs = temTier * 0.1f + (float)_trueBossKillCnt / (float)_GM.truebossTierData [temTier - 1] * 0.1f;
+			temPrs = temTier * 0.1f + (float)_trueBossKillCnt / _GM.truebossTierData [temTier - 1] * 0.1f;
 		} else if (temTier < 10) {
-			temPrs = temTier * 0.1f + (float)(_trueBossKillCnt - _GM.truebossTierData [temTier - 2]) / (float)(_GM.truebossTierData [temTier - 1] - _GM.truebossTierData [temTier - 2]) * 0.1f;
+			temPrs = temTier * 0.1f + (float)(_trueBossKillCnt - _GM.truebossTierData [temTier - 2]) / (_GM.truebossTierData [temTier - 1] - _GM.truebossTierData [temTier - 2]) * 0.1f;
 		} else if (temTier >= 10) {
 			temPrs = 1;
 		}
@@ -82,7 +82,7 @@ public class BossBuffManager : MonoBehaviour {
 		if (_trueBossKillCnt >= _tierData) {
 			_prsGuageTop.fillAmount = 1;
 		} else {
-			_prsGuageTop.fillAmount = (float)_trueBossKillCnt / (float)_tierData;
+			_prsGuageTop.fillAmount = (float)_trueBossKillCnt / _tierData;
 			Debug.Log (_prsGuageTop.fillAmount);
 		}
 

@@ -46,7 +46,7 @@ public class BuyCashTemScr : MonoBehaviour {
 			int _itemCode = _GM.RandomGetItem (_itemTier);
 			_GM.AddItem (1, _itemCode);
 			_GM.archiveData [7]++;
-			_GM.googleAnalytics.LogEvent("use", "getComp", "totalFloor", (long)GameData.totalFloor);
+			_GM.googleAnalytics.LogEvent("use", "getComp", "totalFloor", GameData.totalFloor);
 		} else if (id == 1) {
 			//보급 저장고
 			if (_Menu_Char.menuLevList [8] < _GM.charLevLim [8]) {
